@@ -947,7 +947,7 @@ namespace Reporter.CustomReports
 			// otherwise. If no filter is found, the defaults set in InitializePage remain.
 			reporterCRMI.Filter filter = new reporterCRMI.Filter(null, null);
 
-			if (_Data.Type == WizardType.EditReport || _Data.Type == WizardType.New)
+			if (_Data.Type == WizardType.EditReport || _Data.Type == WizardType.NewReport)
 			{
 				filter = _Data.FilterFramework.FindFilter(_Data.FilterId);
 			}

@@ -423,6 +423,14 @@ namespace Reporter.CustomReports
 		CustomProfileTargetSpecify = 6,
 		CustomCompareSpecify = 7
 	}
+
+	/// <summary>
+	/// InitializePage results: -1 and -2 close the wizard, wbNext shows the page.
+	/// </summary>
+	public enum WizardButton
+	{
+		wbNext = 1
+	}
 		
 	#endregion
 }

@@ -304,7 +304,7 @@ namespace Reporter.CustomReports
 			// This placeholder is always replaced by one of the branches below.
 			Filter filter = new Filter(null, null);
 
-			if ((_Data.Type == WizardType.NewCustomReport)||(_Data.Type == WizardType.CustomCompareSpecify)||(_Data.Type == WizardType.NewScheduleGeneralReport)) 
+			if ((_Data.Type == WizardType.NewReport)||(_Data.Type == WizardType.CustomCompareSpecify)||(_Data.Type == WizardType.NewScheduleGeneralReport)) 
 				filter = _Data.FilterFramework.GetDefaultFilter();
 			else if (_Data.Type == WizardType.EditReport)
 			{
@@ -516,7 +516,7 @@ namespace Reporter.CustomReports
 			try
 			{
 				lvStandard.Items.Clear();
-				if (((_Data.Type == WizardType.EditReport) || (_Data.Type == WizardType.NewCustomReport) || (_Data.Type == WizardType.CustomCompareSpecify) || (_Data.Type == WizardType.NewScheduleGeneralReport)))
+				if (((_Data.Type == WizardType.EditReport) || (_Data.Type == WizardType.NewReport) || (_Data.Type == WizardType.CustomCompareSpecify) || (_Data.Type == WizardType.NewScheduleGeneralReport)))
 				{
 					LoadData();
 				}

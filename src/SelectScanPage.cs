@@ -467,7 +467,7 @@ namespace Reporter.CustomReports
 					this.rbLatestScan.Enabled=false;
 					this.lblLastScan.Enabled=false;
 
-					if (_Data.Type==WizardType.NewAdHocGeneralReport || _Data.Type==WizardType.NewScheduleGeneralReport)
+					if (_Data.Type==WizardType.NewReport || _Data.Type==WizardType.NewScheduleGeneralReport)
 					{
 						this.rbPastScan.Select();
 					}
@@ -475,7 +475,7 @@ namespace Reporter.CustomReports
 
 				// New reports start on LatestScan. Edited reports read the saved choice from the
 				// filter, and anything else reads it from the schedule settings.
-				if (_Data.Type==WizardType.NewAdHocGeneralReport || _Data.Type==WizardType.NewScheduleGeneralReport)
+				if (_Data.Type==WizardType.NewReport || _Data.Type==WizardType.NewScheduleGeneralReport)
 				{
 					this.rbLatestScan.Checked = true;
 				}
@@ -664,7 +664,7 @@ namespace Reporter.CustomReports
 				Filter filter = new Filter(null, null);
 
 				//Locate the relevant filter
-				if((_Data.Type == WizardType.EditReport) || (_Data.Type == WizardType.NewAdHocGeneralReport))
+				if((_Data.Type == WizardType.EditReport) || (_Data.Type == WizardType.NewReport))
 					filter = _Data.FilterFramework.FindFilter(_Data.FilterId);
 
 				// A null lookup result leaves every button unchecked.

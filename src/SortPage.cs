@@ -70,7 +70,7 @@ using reporterCRMI;
 				CultureInfo ci = new CultureInfo("en-US", false);
 				Filter filter = new Filter(null, null);
 
-				if (_Data.Type == WizardType.New)
+				if (_Data.Type == WizardType.NewReport)
 					filter = _Data.FilterFramework.GetDefaultFilter();
 				else if (_Data.Type == WizardType.EditReport)
 					filter = _Data.FilterFramework.FindFilter(_Data.FilterId);
@@ -147,7 +147,7 @@ using reporterCRMI;
 				{
 					// Only new and edited reports fill the page; for other wizard types the combos
 					// stay empty and SaveData writes nothing.
-					if (_Data.Type == WizardType.EditReport || _Data.Type == WizardType.New)
+					if (_Data.Type == WizardType.EditReport || _Data.Type == WizardType.NewReport)
 					{
 						// Whether the inner sort controls are enabled is decided from the default
 						// filter, even when an existing report is being edited.

@@ -256,7 +256,7 @@ namespace Reporter.CustomReports
 			{
 				// Any wizard type other than AddReport or EditReport is treated as a scheduled job
 				// and read by schedule id.
-				if (_Data.Type == WizardType.AddReport || _Data.Type == WizardType.EditReport)
+				if (_Data.Type == WizardType.NewReport || _Data.Type == WizardType.EditReport)
 					LoadData();
 				else 
 					LoadScheduledData();
@@ -282,7 +282,7 @@ namespace Reporter.CustomReports
 			Filter filterFirst = new Filter(null, null);
 			// A new report starts from the default filter, an edited one from its stored filter;
 			// if FindFilter returns null nothing is loaded.
-			if (_Data.Type == WizardType.AddReport)
+			if (_Data.Type == WizardType.NewReport)
 				filterFirst	= _Data.FilterFramework.GetDefaultFilter();
 			else if (_Data.Type == WizardType.EditReport)
 				filterFirst = _Data.FilterFramework.FindFilter(_Data.FilterId);
