@@ -1,24 +1,129 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml;
+using Microsoft.Win32;
+using Mono.Data.Sqlite;
+using reporterCRMI;
 using Reporter.CustomReports;
 
 namespace Example
 {
 	/// <summary>
-	/// A short host: it gives the plug-in settings, then runs the job named on the command line.
+	/// A short host: it gives the plug-in settings and the data files beside the program, then runs
+	/// the job named on the command line.
 	/// </summary>
 	class Program
 	{
+		static string _Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+		static WizardData _Saved;
+
 		[STAThread]
 		static int Main(string[] args)
 		{
-			string folder = AppDomain.CurrentDomain.BaseDirectory;
-			Environment.SetEnvironmentVariable("mainPluginLNSS9Id_PluginFolder", Path.Combine(folder, "plugin"));
+			Environment.SetEnvironmentVariable("mainPluginLNSS9Id_PluginFolder", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "plugin"));
+			Environment.SetEnvironmentVariable("mainPluginLNSS9Id_ModuleStringsFile", Path.Combine(_Folder, "strings.xml"));
 			if (args.Length > 0 && args[0] == "compare")
 				return Compare(args);
-			Console.WriteLine("usage: Example compare [scheduled] session1,session2,scanReferenceId ...");
-			return 1;
+			if (args.Length < 2)
+			{
+				Console.WriteLine("usage: Example compare [scheduled] session1,session2,scanReferenceId ...");
+				Console.WriteLine("       Example <WizardType> <tool, filter or schedule id> [filter id]");
+				return 1;
+			}
+			CreateDatabase();
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Config.RegistryConfig))
+				key.SetValue("UpdateScheduled", 0);
+
+			WizardType type = (WizardType) Enum.Parse(typeof(WizardType), args[0]);
+			_Saved = Load(type, args);
+			CustomReportsWizard wizard = new CustomReportsWizard(new ResStrings(Path.Combine(_Folder, "strings.xml")), _Saved);
+			wizard.passControl = delegate(object sender) { return _Saved = Load(type, args); };
+			Console.WriteLine("DialogResult: " + wizard.ShowDialog());
+			Console.WriteLine("GetError: " + wizard.GetError());
+			Console.WriteLine("Saved: " + SavedNode(_Saved));
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Config.RegistryConfig))
+				Console.WriteLine("UpdateScheduled: " + key.GetValue("UpdateScheduled"));
+			return 0;
+		}
+
+		/// <summary>
+		/// Fills WizardData as a host does, from the data files; null when the schedule to edit is
+		/// gone.
+		/// </summary>
+		static WizardData Load(WizardType type, string[] args)
+		{
+			WizardData data = new WizardData(type);
+			data.DataFileName = Path.Combine(_Folder, "reports.xml");
+			data.ScheduleFileName = Path.Combine(_Folder, "schedules.xml");
+			if (type == WizardType.EditScheduleReport)
+			{
+				data.ScheduleId = args[1];
+				if (!data.ScheduleSettings.MoveToReport(data.ScheduleId))
+					return null;
+			}
+			else
+				data.ReportId = data.ReportParentId = args[1];
+			if (type == WizardType.NewReport || type == WizardType.EditReport)
+			{
+				Framework framework = new Framework();
+				framework.SetXMLFileName(data.DataFileName);
+				data.FilterFramework = framework.LNSSData;
+				data.FilterFramework.MoveToTool(data.ReportId);
+			}
+			if (args.Length > 2)
+				data.FilterId = args[2];
+			Filter tool = data.FilterFramework.GetDefaultFilter();
+			if (tool != null)
+			{
+				data.ReportName = tool.GetProperty("name", false);
+				data.ReportDescription = tool.GetProperty("description", false);
+				data.ReportFile = tool.GetProperty("reportFile", false);
+				data.ReportFileSQL = tool.GetProperty("reportFileSQL", false);
+				data.QueryId = tool.GetProperty("queryId", false);
+			}
+			data.UseFilter = data.FilterFramework.FindFilter(data.ReportId);
+			data.FilterQuery = new FilterQuery(Path.Combine(_Folder, "queries.xml"));
+			data.DatabaseConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(_Folder, "scans.db");
+			data.ApplicationId = "example";
+			data.ApplicationName = "Example host";
+			return data;
+		}
+
+		/// <summary>
+		/// The filter or scheduled report the wizard saved, as it now stands in its file.
+		/// </summary>
+		static string SavedNode(WizardData data)
+		{
+			if (data == null)
+				return "";
+			bool schedule = data.Type >= WizardType.NewScheduleGeneralReport && data.Type <= WizardType.EditScheduleReport;
+			string id = schedule ? data.ScheduleId : data.Type <= WizardType.EditReport ? data.FilterId : data.ReportId;
+			XmlDocument document = new XmlDocument();
+			document.Load(schedule ? data.ScheduleFileName : data.DataFileName);
+			foreach (XmlElement node in document.SelectNodes("//*[@id]"))
+			{
+				if (node.GetAttribute("id") == id)
+					return node.OuterXml;
+			}
+			return "";
+		}
+
+		/// <summary>
+		/// Makes the scans database from scans.sql the first time.
+		/// </summary>
+		static void CreateDatabase()
+		{
+			string file = Path.Combine(_Folder, "scans.db");
+			if (File.Exists(file))
+				return;
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
+			{
+				connection.Open();
+				SqliteCommand command = connection.CreateCommand();
+				command.CommandText = File.ReadAllText(Path.Combine(_Folder, "scans.sql"));
+				command.ExecuteNonQuery();
+			}
 		}
 
 		/// <summary>
