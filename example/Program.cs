@@ -13,16 +13,19 @@ namespace Example
 	/// A short host: it gives the plug-in settings and the data files beside the program, then runs
 	/// the job named on the command line.
 	/// </summary>
-	class Program
+	public class Program
 	{
-		static string _Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
-		static WizardData _Saved;
+		public static string Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+		public static WizardData Saved;
+
+		static Program()
+		{
+			Environment.SetEnvironmentVariable("mainPluginLNSS9Id_PluginFolder", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "plugin"));
+		}
 
 		[STAThread]
 		static int Main(string[] args)
 		{
-			Environment.SetEnvironmentVariable("mainPluginLNSS9Id_PluginFolder", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "plugin"));
-			Environment.SetEnvironmentVariable("mainPluginLNSS9Id_ModuleStringsFile", Path.Combine(_Folder, "strings.xml"));
 			if (args.Length > 0 && args[0] == "compare")
 				return Compare(args);
 			if (args.Length < 2)
@@ -31,31 +34,42 @@ namespace Example
 				Console.WriteLine("       Example <WizardType> <tool, filter or schedule id> [filter id]");
 				return 1;
 			}
-			CreateDatabase();
-			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Config.RegistryConfig))
-				key.SetValue("UpdateScheduled", 0);
-
-			WizardType type = (WizardType) Enum.Parse(typeof(WizardType), args[0]);
-			_Saved = Load(type, args);
-			CustomReportsWizard wizard = new CustomReportsWizard(new ResStrings(Path.Combine(_Folder, "strings.xml")), _Saved);
-			wizard.passControl = delegate(object sender) { return _Saved = Load(type, args); };
+			CustomReportsWizard wizard = Open(args);
 			Console.WriteLine("DialogResult: " + wizard.ShowDialog());
 			Console.WriteLine("GetError: " + wizard.GetError());
-			Console.WriteLine("Saved: " + SavedNode(_Saved));
+			Console.WriteLine("Saved: " + SavedNode(Saved));
 			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Config.RegistryConfig))
 				Console.WriteLine("UpdateScheduled: " + key.GetValue("UpdateScheduled"));
 			return 0;
 		}
 
 		/// <summary>
+		/// Does the host's part for a wizard: the plug-in settings, the database, the registry key,
+		/// the WizardData of the type and ids on the command line, and passControl.
+		/// </summary>
+		public static CustomReportsWizard Open(string[] args)
+		{
+			Environment.SetEnvironmentVariable("mainPluginLNSS9Id_ModuleStringsFile", Path.Combine(Folder, "strings.xml"));
+			CreateDatabase();
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Config.RegistryConfig))
+				key.SetValue("UpdateScheduled", 0);
+
+			WizardType type = (WizardType) Enum.Parse(typeof(WizardType), args[0]);
+			Saved = Load(type, args);
+			CustomReportsWizard wizard = new CustomReportsWizard(new ResStrings(Path.Combine(Folder, "strings.xml")), Saved);
+			wizard.passControl = delegate(object sender) { return Saved = Load(type, args); };
+			return wizard;
+		}
+
+		/// <summary>
 		/// Fills WizardData as a host does, from the data files; null when the schedule to edit is
 		/// gone.
 		/// </summary>
-		static WizardData Load(WizardType type, string[] args)
+		public static WizardData Load(WizardType type, string[] args)
 		{
 			WizardData data = new WizardData(type);
-			data.DataFileName = Path.Combine(_Folder, "reports.xml");
-			data.ScheduleFileName = Path.Combine(_Folder, "schedules.xml");
+			data.DataFileName = Path.Combine(Folder, "reports.xml");
+			data.ScheduleFileName = Path.Combine(Folder, "schedules.xml");
 			if (type == WizardType.EditScheduleReport)
 			{
 				data.ScheduleId = args[1];
@@ -83,8 +97,8 @@ namespace Example
 				data.QueryId = tool.GetProperty("queryId", false);
 			}
 			data.UseFilter = data.FilterFramework.FindFilter(data.ReportId);
-			data.FilterQuery = new FilterQuery(Path.Combine(_Folder, "queries.xml"));
-			data.DatabaseConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(_Folder, "scans.db");
+			data.FilterQuery = new FilterQuery(Path.Combine(Folder, "queries.xml"));
+			data.DatabaseConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(Folder, "scans.db");
 			data.ApplicationId = "example";
 			data.ApplicationName = "Example host";
 			return data;
@@ -93,7 +107,7 @@ namespace Example
 		/// <summary>
 		/// The filter or scheduled report the wizard saved, as it now stands in its file.
 		/// </summary>
-		static string SavedNode(WizardData data)
+		public static string SavedNode(WizardData data)
 		{
 			if (data == null)
 				return "";
@@ -114,14 +128,14 @@ namespace Example
 		/// </summary>
 		static void CreateDatabase()
 		{
-			string file = Path.Combine(_Folder, "scans.db");
+			string file = Path.Combine(Folder, "scans.db");
 			if (File.Exists(file))
 				return;
 			using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
 			{
 				connection.Open();
 				SqliteCommand command = connection.CreateCommand();
-				command.CommandText = File.ReadAllText(Path.Combine(_Folder, "scans.sql"));
+				command.CommandText = File.ReadAllText(Path.Combine(Folder, "scans.sql"));
 				command.ExecuteNonQuery();
 			}
 		}

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Example;
+using Reporter.CustomReports;
+
+namespace Tests
+{
+	/// <summary>
+	/// Opens the wizard as the example host does, on a fresh copy of its data, and drives it.
+	/// </summary>
+	static class WizardDriver
+	{
+		public static CustomReportsWizard Open(params string[] args)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(folder);
+			foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data")))
+			{
+				if (!file.EndsWith(".db"))
+					File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+			}
+			Program.Folder = folder;
+			CustomReportsWizard wizard = Program.Open(args);
+			wizard.Show();
+			Application.DoEvents();
+			return wizard;
+		}
+
+		public static T Find<T>(Control root, string name) where T : Control
+		{
+			return (T) root.Controls.Find(name, true)[0];
+		}
+
+		/// <summary>
+		/// Clicks Next, answering each message box it shows with the given result; returns the
+		/// texts of those boxes.
+		/// </summary>
+		public static List<string> Next(CustomReportsWizard wizard, DialogResult answer = DialogResult.OK)
+		{
+			return Answer(answer, delegate { Find<Button>(wizard, "buttonNext").PerformClick(); });
+		}
+
+		public static List<string> Answer(DialogResult answer, MethodInvoker action)
+		{
+			List<string> texts = new List<string>();
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+				{
+					FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+					if (text != null)
+					{
+						texts.Add((string) text.GetValue(form));
+						form.DialogResult = answer;
+					}
+				}
+			};
+			timer.Start();
+			action();
+			Application.DoEvents();
+			timer.Stop();
+			return texts;
+		}
+
+		static IEnumerable<Form> Cast(this FormCollection forms)
+		{
+			foreach (Form form in forms)
+				yield return form;
+		}
+
+		/// <summary>
+		/// The element of the data or schedule file with that id, as the file now stands.
+		/// </summary>
+		public static XmlElement Saved(string file, string id)
+		{
+			XmlDocument document = new XmlDocument();
+			document.Load(Path.Combine(Program.Folder, file));
+			foreach (XmlElement node in document.SelectNodes("//*[@id]"))
+			{
+				if (node.GetAttribute("id") == id)
+					return node;
+			}
+			return null;
+		}
+	}
+}
