@@ -64,7 +64,7 @@ namespace Reporter.CustomReports
             _ConditionItem = item;
 			InitializeComponent();
             this.Text = ResxManager.GetInstance.GetString("EditFilterDialog_Title");
-            lblDesc.Text = ResxManager.GetInstance.GetString("EditFilterDialog_LblCondition"); 
+            lblDesc.Text = ResxManager.GetInstance.GetString("EditFilterDialog_LblDesc"); 
             lblCondition.Text = ResxManager.GetInstance.GetString("EditFilterDialog_LblCondition"); 
             lblRelation.Text = ResxManager.GetInstance.GetString("EditFilterDialog_LblRelation"); 
             lblValue.Text = ResxManager.GetInstance.GetString("EditFilterDialog_LblValue"); 

@@ -156,7 +156,7 @@ namespace Reporter.CustomReports
 			// 
 			// lblDesc
 			// 
-			this.lblDesc.Anchor=(((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left)) | ((AnchorStyles)AnchorStyles.Right);
+			this.lblDesc.Anchor=((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left);
 			this.lblDesc.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.lblDesc.Location = new System.Drawing.Point(55, 14);
 			this.lblDesc.Name = "lblDesc";
@@ -167,7 +167,7 @@ namespace Reporter.CustomReports
 			// 
 			// label10
 			// 
-			this.label10.Anchor=(((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left)) | ((AnchorStyles)AnchorStyles.Right);
+			this.label10.Anchor=((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left);
 			this.label10.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.label10.Location = new System.Drawing.Point(13, 58);
 			this.label10.Name = "label10";
@@ -214,7 +214,7 @@ namespace Reporter.CustomReports
 			// 
 			// label1
 			// 
-			this.label1.Anchor=(((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left)) | ((AnchorStyles)AnchorStyles.Right);
+			this.label1.Anchor=((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left);
 			this.label1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.label1.Location = new System.Drawing.Point(13, 148);
 			this.label1.Name = "label1";
@@ -233,7 +233,7 @@ namespace Reporter.CustomReports
 			// 
 			// cbReportFormat
 			// 
-			this.cbReportFormat.Anchor=(((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left)) | ((AnchorStyles)AnchorStyles.Right);
+			this.cbReportFormat.Anchor=((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left);
 			this.cbReportFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cbReportFormat.Items.AddRange(new object[] {
 																"Adobe Acrobat (*.pdf)",
