@@ -87,7 +87,9 @@ namespace Example
 			}
 			if (args.Length > 2)
 				data.FilterId = args[2];
-			Filter tool = data.FilterFramework.GetDefaultFilter();
+			// A custom report is named and described by its own saved filter, a tool by its default one.
+			Filter tool = type == WizardType.NewScheduleCustomReport ? data.FilterFramework.FindFilter(data.ReportId)
+				: data.FilterFramework.GetDefaultFilter();
 			if (tool != null)
 			{
 				data.ReportName = tool.GetProperty("name", false);

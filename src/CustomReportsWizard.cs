@@ -1467,10 +1467,11 @@ namespace Reporter.CustomReports
 					else
 					{
 						// The wizard is hidden after the first timed-out wait, so only the
-						// progress dialog stays visible while waiting for the scheduler.
+						// progress dialog stays visible while waiting for the scheduler. The
+						// wizard's own thread hides it.
 						if (i == 0)
 						{
-							this.Hide();
+							this.BeginInvoke(new MethodInvoker(this.Hide));
 						}
 					}
 				}

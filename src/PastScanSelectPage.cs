@@ -549,8 +549,8 @@ namespace Reporter.CustomReports
 
         /// <summary>
         /// This rebuilds the list from the Scans table, newest first, applying the profile and
-        /// target filters and preselecting any scan whose id appears in scanId. scanId must not be
-        /// null.
+        /// target filters and preselecting the scans whose ids are listed in scanId (none when it
+        /// is null, as for a selection never saved).
         /// </summary>
         public void FillScansList(string scanId) 
         {
@@ -642,10 +642,10 @@ namespace Reporter.CustomReports
                         lvi.SubItems.Add(scanItem.Completed.ToString()); 
                         lvi.Tag = scanItem;
 
-                        // This matches the saved comma-separated id list by substring, so any
-                        // shown scan whose id occurs in that text is preselected. Several rows can
-                        // end up selected, and the last one gets focus.
-                        if (scanId.IndexOf(scanItem.ScanId) >=0)
+                        // A shown scan whose id is one of the items of the saved comma-separated
+                        // id list is preselected. Several rows can end up selected, and the last
+                        // one gets focus.
+                        if (scanId != null && Array.IndexOf(scanId.Split(','), scanItem.ScanId) >= 0)
                         {
                             
                             lvi.Selected = true;

@@ -469,15 +469,16 @@ namespace Reporter.CustomReports
 
 					if (_Data.Type==WizardType.NewReport || _Data.Type==WizardType.NewScheduleGeneralReport)
 					{
-						this.rbPastScan.Select();
+						this.rbPastScan.Checked = true;
 					}
 				}
 
-				// New reports start on LatestScan. Edited reports read the saved choice from the
-				// filter, and anything else reads it from the schedule settings.
+				// New reports start on LatestScan, or on PastScan when LatestScan is disabled.
+				// Edited reports read the saved choice from the filter, and anything else reads it
+				// from the schedule settings.
 				if (_Data.Type==WizardType.NewReport || _Data.Type==WizardType.NewScheduleGeneralReport)
 				{
-					this.rbLatestScan.Checked = true;
+					this.rbLatestScan.Checked = !multipleScans;
 				}
 				else
 				{
