@@ -38,16 +38,12 @@ namespace ProgressDialog
 		}
 
 		/// <summary>
-		/// Runs the action on the dialog's thread; nothing once the dialog is gone.
+		/// Queues the action to the dialog's thread; nothing once the dialog is gone.
 		/// </summary>
 		private void Run(MethodInvoker action)
 		{
-			if (IsDisposed || !IsHandleCreated)
-				return;
-			if (InvokeRequired)
+			if (!IsDisposed && IsHandleCreated)
 				BeginInvoke(action);
-			else
-				action();
 		}
 
 		public void setWindowText(string text)

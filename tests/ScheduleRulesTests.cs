@@ -34,8 +34,9 @@ namespace Tests
 			ManualResetEvent release = new ManualResetEvent(false);
 			Thread scheduler = new Thread(delegate()
 			{
-				using (Mutex mutex = new Mutex(true, @"Global\My.Mutex.Test"))
+				using (Mutex mutex = new Mutex(false, @"Global\My.Mutex.Test"))
 				{
+					mutex.WaitOne();
 					held.Set();
 					release.WaitOne();
 					mutex.ReleaseMutex();
