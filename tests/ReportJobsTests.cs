@@ -41,7 +41,7 @@ namespace Tests
 			NewSortReport();
 			string id = Program.Saved.FilterId;
 			XmlElement expected = WizardDriver.Saved("reports.xml", id);
-			CustomReportsWizard wizard = ReportDriver.Reopen("EditReport", "repPlugIn.Sort", id);
+			CustomReportsWizard wizard = WizardDriver.Reopen("EditReport", "repPlugIn.Sort", id);
 			WizardDriver.Next(wizard);
 			Assert.Equal("IP address", WizardDriver.Find<ComboBox>(wizard, "cbSortField").Text);
 			Assert.Equal("Descending", WizardDriver.Find<ComboBox>(wizard, "cbSortDirection").Text);
@@ -157,24 +157,6 @@ namespace Tests
 		public static string Page(CustomReportsWizard wizard)
 		{
 			return WizardDriver.Find<Panel>(wizard, "panelClient").Controls[0].Name;
-		}
-
-		public static string Text(string key)
-		{
-			ResStrings strings = new ResStrings(Path.Combine(Program.Folder, "strings.xml"));
-			strings.SetModule("Wizards");
-			return strings.GetString(key);
-		}
-
-		/// <summary>
-		/// Opens the wizard again on the data the last one saved, as the host does for the next job.
-		/// </summary>
-		public static CustomReportsWizard Reopen(params string[] args)
-		{
-			CustomReportsWizard wizard = Program.Open(args);
-			wizard.Show();
-			Application.DoEvents();
-			return wizard;
 		}
 
 		/// <summary>

@@ -123,7 +123,7 @@ namespace Tests
 			}
 			string page = ReportDriver.Page(wizard);
 
-			Assert.Equal(new[] {ReportDriver.Text(key)}, WizardDriver.Next(wizard));
+			Assert.Equal(new[] {WizardDriver.Text(key)}, WizardDriver.Next(wizard));
 			Assert.Equal(page, ReportDriver.Page(wizard));
 			Assert.True(wizard.Visible);
 		}
@@ -148,7 +148,7 @@ namespace Tests
 			WizardDriver.Next(wizard);
 			WizardDriver.Next(wizard);
 			ListView conditions = WizardDriver.Find<ListView>(wizard, "lvConditions");
-			string[] expected = key == null ? new string[0] : new[] {ReportDriver.Text(key) + character};
+			string[] expected = key == null ? new string[0] : new[] {WizardDriver.Text(key) + character};
 
 			Assert.Equal(expected, ReportDriver.Condition(wizard, "btnAdd", property, condition, value));
 			Assert.Equal(key == null ? 1 : 0, conditions.Items.Count);

@@ -240,12 +240,5 @@ namespace Tests
 			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Config.RegistryConfig))
 				return (int) key.GetValue("UpdateScheduled");
 		}
-
-		public static string Text(string id)
-		{
-			ResStrings strings = new ResStrings(Path.Combine(Program.Folder, "strings.xml"));
-			strings.SetModule("Wizards");
-			return strings.GetString(id);
-		}
 	}
 }

@@ -68,7 +68,7 @@ namespace Tests
 			WizardDriver.Find<TextBox>(wizard, "edInterval").Text = interval;
 			WizardDriver.Find<ComboBox>(wizard, "cbIntervalUnit").SelectedIndex = unit;
 
-			Assert.Equal(new[] {ScheduleDriver.Text("IDS_ERROR_INTERVAL")}, WizardDriver.Next(wizard));
+			Assert.Equal(new[] {WizardDriver.Text("IDS_ERROR_INTERVAL")}, WizardDriver.Next(wizard));
 			Assert.True(Shows(wizard, "edInterval"));
 		}
 
@@ -86,7 +86,7 @@ namespace Tests
 			WizardDriver.Find<DateTimePicker>(wizard, every ? "dtStartDate" : "dtData").Value = past;
 			WizardDriver.Find<DateTimePicker>(wizard, every ? "dtStartTime" : "dtTime").Value = past;
 
-			Assert.Equal(new[] {ScheduleDriver.Text("IDS_ERROR_SCHEDULETIME_INVALID")}, WizardDriver.Next(wizard, answer));
+			Assert.Equal(new[] {WizardDriver.Text("IDS_ERROR_SCHEDULETIME_INVALID")}, WizardDriver.Next(wizard, answer));
 			Assert.Equal(answer == DialogResult.Yes, Shows(wizard, "chkExport"));
 		}
 
@@ -99,7 +99,7 @@ namespace Tests
 			WizardDriver.Find<CheckBox>(wizard, "chkExport").Checked = false;
 			WizardDriver.Find<CheckBox>(wizard, "chkMail").Checked = false;
 
-			Assert.Equal(new[] {ScheduleDriver.Text("IDS_ERROR_NO_SCHEDULE_ACTION")}, WizardDriver.Next(wizard));
+			Assert.Equal(new[] {WizardDriver.Text("IDS_ERROR_NO_SCHEDULE_ACTION")}, WizardDriver.Next(wizard));
 			Assert.True(Shows(wizard, "chkExport"));
 		}
 
@@ -113,7 +113,7 @@ namespace Tests
 				WizardDriver.Next(wizard);
 			WizardDriver.Find<TextBox>(wizard, "edReportName").Text = name;
 
-			Assert.Equal(new[] {ScheduleDriver.Text(error)}, WizardDriver.Next(wizard));
+			Assert.Equal(new[] {WizardDriver.Text(error)}, WizardDriver.Next(wizard));
 			Assert.True(Shows(wizard, "edReportName"));
 		}
 
@@ -133,7 +133,7 @@ namespace Tests
 			WizardDriver.Next(wizard);
 			WizardDriver.Next(wizard);
 
-			Assert.Equal(new[] {ScheduleDriver.Text(error)}, ScheduleDriver.Options(wizard, opener, "buttonOk", "chkOverride=1", value));
+			Assert.Equal(new[] {WizardDriver.Text(error)}, ScheduleDriver.Options(wizard, opener, "buttonOk", "chkOverride=1", value));
 		}
 
 		[Theory]

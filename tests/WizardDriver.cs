@@ -24,10 +24,28 @@ namespace Tests
 					File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
 			}
 			Program.Folder = folder;
+			return Reopen(args);
+		}
+
+		/// <summary>
+		/// Opens the wizard again on the data the last one saved, as the host does for the next job.
+		/// </summary>
+		public static CustomReportsWizard Reopen(params string[] args)
+		{
 			CustomReportsWizard wizard = Program.Open(args);
 			wizard.Show();
 			Application.DoEvents();
 			return wizard;
+		}
+
+		/// <summary>
+		/// The text of a message key in the example's strings file.
+		/// </summary>
+		public static string Text(string key)
+		{
+			reporterCRMI.ResStrings strings = new reporterCRMI.ResStrings(Path.Combine(Program.Folder, "strings.xml"));
+			strings.SetModule("Wizards");
+			return strings.GetString(key);
 		}
 
 		public static T Find<T>(Control root, string name) where T : Control
