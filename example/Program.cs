@@ -31,13 +31,16 @@ namespace Example
 			if (args.Length < 2)
 			{
 				Console.WriteLine("usage: Example compare [scheduled] session1,session2,scanReferenceId ...");
-				Console.WriteLine("       Example <WizardType> <tool, filter or schedule id> [filter id]");
+				Console.WriteLine("       Example <WizardType> <tool, filter or schedule id> [filter id, or a gone schedule's report id]");
 				return 1;
 			}
 			CustomReportsWizard wizard = Open(args);
 			Console.WriteLine("DialogResult: " + wizard.ShowDialog());
 			Console.WriteLine("GetError: " + wizard.GetError());
-			Console.WriteLine("Saved: " + SavedNode(Saved));
+			bool schedule = Saved.Type >= WizardType.NewScheduleGeneralReport && Saved.Type <= WizardType.EditScheduleReport;
+			XmlElement node = SavedNode(schedule ? Saved.ScheduleFileName : Saved.DataFileName,
+				schedule ? Saved.ScheduleId : Saved.Type <= WizardType.EditReport ? Saved.FilterId : Saved.ReportId);
+			Console.WriteLine("Saved: " + (node == null ? "" : node.OuterXml));
 			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Config.RegistryConfig))
 				Console.WriteLine("UpdateScheduled: " + key.GetValue("UpdateScheduled"));
 			return 0;
@@ -57,13 +60,18 @@ namespace Example
 			WizardType type = (WizardType) Enum.Parse(typeof(WizardType), args[0]);
 			Saved = Load(type, args);
 			CustomReportsWizard wizard = new CustomReportsWizard(new ResStrings(Path.Combine(Folder, "strings.xml")), Saved);
-			wizard.passControl = delegate(object sender) { return Saved = Load(type, args); };
+			// Only passControl answers null, when the schedule being edited is gone.
+			wizard.passControl = delegate(object sender)
+			{
+				Saved = Load(type, args);
+				return type == WizardType.EditScheduleReport && !Saved.ScheduleSettings.MoveToReport(Saved.ScheduleId) ? null : Saved;
+			};
 			return wizard;
 		}
 
 		/// <summary>
-		/// Fills WizardData as a host does, from the data files; null when the schedule to edit is
-		/// gone.
+		/// Fills WizardData as a host does, from the data files; a schedule to edit that is gone
+		/// keeps only its id, for the wizard to find it gone.
 		/// </summary>
 		public static WizardData Load(WizardType type, string[] args)
 		{
@@ -74,7 +82,11 @@ namespace Example
 			{
 				data.ScheduleId = args[1];
 				if (!data.ScheduleSettings.MoveToReport(data.ScheduleId))
-					return null;
+				{
+					// The report that a host's list still shows for a schedule just removed.
+					data.ReportId = args.Length > 2 ? args[2] : "";
+					return data;
+				}
 			}
 			else
 				data.ReportId = data.ReportParentId = args[1];
@@ -107,22 +119,18 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The filter or scheduled report the wizard saved, as it now stands in its file.
+		/// The element with that id in the data or schedule file, as the file now stands.
 		/// </summary>
-		public static string SavedNode(WizardData data)
+		public static XmlElement SavedNode(string file, string id)
 		{
-			if (data == null)
-				return "";
-			bool schedule = data.Type >= WizardType.NewScheduleGeneralReport && data.Type <= WizardType.EditScheduleReport;
-			string id = schedule ? data.ScheduleId : data.Type <= WizardType.EditReport ? data.FilterId : data.ReportId;
 			XmlDocument document = new XmlDocument();
-			document.Load(schedule ? data.ScheduleFileName : data.DataFileName);
+			document.Load(file);
 			foreach (XmlElement node in document.SelectNodes("//*[@id]"))
 			{
 				if (node.GetAttribute("id") == id)
-					return node.OuterXml;
+					return node;
 			}
-			return "";
+			return null;
 		}
 
 		/// <summary>

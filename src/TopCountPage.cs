@@ -254,7 +254,7 @@ namespace Reporter.CustomReports
 			//Setup initial data
 			try
 			{
-				// Any wizard type other than AddReport or EditReport is treated as a scheduled job
+				// Any wizard type other than NewReport or EditReport is treated as a scheduled job
 				// and read by schedule id.
 				if (_Data.Type == WizardType.NewReport || _Data.Type == WizardType.EditReport)
 					LoadData();

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Reporter.CustomReports;
 using Xunit;
@@ -158,6 +160,30 @@ namespace Tests
 			conditions.Items[0].Selected = true;
 			Assert.Equal(expected, ReportDriver.Condition(wizard, "btnEdit", property, condition, value));
 			Assert.Equal(before, conditions.Items[0].SubItems[0].Text);
+		}
+
+		/// <summary>
+		/// The past scans start newest first; a click on a column sorts by it, and a second click
+		/// on it reverses the order.
+		/// </summary>
+		[Fact]
+		public void PastScansColumnClickSortsByItAndAgainReverses()
+		{
+			CustomReportsWizard wizard = WizardDriver.Open("NewReport", "repPlugIn.Plain");
+			WizardDriver.Next(wizard);
+			WizardDriver.Find<RadioButton>(wizard, "rbPastScan").Checked = true;
+			WizardDriver.Next(wizard);
+			ListView scans = WizardDriver.Find<ListView>(wizard, "lvScans");
+			MethodInfo click = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+			Func<int, string[]> column = delegate(int index) { return scans.Items.Cast<ListViewItem>().Select(item => item.SubItems[index].Text).ToArray(); };
+
+			click.Invoke(scans, new object[] {new ColumnClickEventArgs(2)});
+			string[] dates = column(2);
+			Assert.Equal(dates.OrderBy(DateTime.Parse), dates);
+			click.Invoke(scans, new object[] {new ColumnClickEventArgs(2)});
+			Assert.Equal(dates.Reverse(), column(2));
+			click.Invoke(scans, new object[] {new ColumnClickEventArgs(0)});
+			Assert.Equal(column(0).OrderBy(target => target, StringComparer.CurrentCulture), column(0));
 		}
 	}
 }

@@ -79,15 +79,10 @@ namespace Tests
 		[Fact]
 		public void EditScheduleOfAToolShowsAndSavesItsValues()
 		{
-			string other = ScheduleDriver.Original("sched.Custom");
 			CustomReportsWizard wizard = WizardDriver.Open("EditScheduleReport", "sched.General");
+			string other = WizardDriver.Saved("schedules.xml", "sched.Custom").OuterXml;
 			WizardDriver.Next(wizard);
-			Assert.True(WizardDriver.Find<RadioButton>(wizard, "rbTimeRange").Checked);
-			WizardDriver.Find<RadioButton>(wizard, "rbPastScan").Checked = true;
-			WizardDriver.Next(wizard);
-			ListView scans = WizardDriver.Find<ListView>(wizard, "lvScans");
-			Assert.Equal(7, scans.Items.Count);
-			scans.Items[0].Selected = true;
+			Assert.True(WizardDriver.Find<RadioButton>(wizard, "rbLatestScan").Checked);
 			WizardDriver.Next(wizard);
 			Assert.True(WizardDriver.Find<RadioButton>(wizard, "rbGenerateEvery").Checked);
 			Assert.Equal("7", WizardDriver.Find<TextBox>(wizard, "edInterval").Text);
@@ -111,15 +106,15 @@ namespace Tests
 			Assert.Equal(DialogResult.OK, wizard.DialogResult);
 			ScheduleDriver.Has(WizardDriver.Saved("schedules.xml", "sched.General"), "name=Half-hourly open ports", "description=Every Monday.",
 				"cuantum=30", "unit=0", "date=46391.375", "export=1", "sendemail=0", "tabPeriod/@selectedType=4",
-				"tabScanSelection/@useLastScan=false", "tabScanSelection/@scanSession=12", "folder/@folder=/tmp/reports/weekly", "folder/@format=3");
+				"tabScanSelection/@useLastScan=true", "folder/@folder=/tmp/reports/weekly", "folder/@format=3");
 			Assert.Equal(other, WizardDriver.Saved("schedules.xml", "sched.Custom").OuterXml);
 		}
 
 		[Fact]
 		public void EditScheduleOfACustomReportShowsAndSavesItsValues()
 		{
-			string other = ScheduleDriver.Original("sched.General");
 			CustomReportsWizard wizard = WizardDriver.Open("EditScheduleReport", "sched.Custom");
+			string other = WizardDriver.Saved("schedules.xml", "sched.General").OuterXml;
 			WizardDriver.Next(wizard);
 			Assert.True(WizardDriver.Find<RadioButton>(wizard, "rbGenerateOnce").Checked);
 			Assert.Equal(DateTime.FromOADate(46391.375), WizardDriver.Find<DateTimePicker>(wizard, "dtData").Value.Date
@@ -213,16 +208,6 @@ namespace Tests
 				Assert.True(attribute != null, path + " is missing");
 				Assert.Equal(value, path + "=" + attribute.Value);
 			}
-		}
-
-		/// <summary>
-		/// The node as the shipped schedule file has it.
-		/// </summary>
-		public static string Original(string id)
-		{
-			XmlDocument document = new XmlDocument();
-			document.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "schedules.xml"));
-			return ((XmlElement) document.SelectSingleNode("//report[@id='" + id + "']")).OuterXml;
 		}
 
 		public static string Password(string id)

@@ -55,6 +55,20 @@ namespace Tests
 			Assert.Equal(before, File.ReadAllText(file));
 		}
 
+		/// <summary>
+		/// A schedule gone before the wizard opens: its first page says so and the wizard closes.
+		/// </summary>
+		[Fact]
+		public void ScheduleGoneOnOpenClosesTheWizardWithItsMessage()
+		{
+			CustomReportsWizard wizard = null;
+			string before = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "schedules.xml"));
+
+			Assert.Single(WizardDriver.Answer(DialogResult.OK, delegate { wizard = WizardDriver.Open("EditScheduleReport", "sched.Nothing", "repPlugIn.Sort"); }));
+			Assert.False(wizard.Visible);
+			Assert.Equal(before, File.ReadAllText(Path.Combine(Program.Folder, "schedules.xml")));
+		}
+
 		[Theory]
 		[InlineData(0, "14")]
 		[InlineData(1, "24")]

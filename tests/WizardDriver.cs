@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -69,7 +70,7 @@ namespace Tests
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
-				foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+				foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
 				{
 					FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 					if (text != null)
@@ -86,25 +87,12 @@ namespace Tests
 			return texts;
 		}
 
-		static IEnumerable<Form> Cast(this FormCollection forms)
-		{
-			foreach (Form form in forms)
-				yield return form;
-		}
-
 		/// <summary>
 		/// The element of the data or schedule file with that id, as the file now stands.
 		/// </summary>
 		public static XmlElement Saved(string file, string id)
 		{
-			XmlDocument document = new XmlDocument();
-			document.Load(Path.Combine(Program.Folder, file));
-			foreach (XmlElement node in document.SelectNodes("//*[@id]"))
-			{
-				if (node.GetAttribute("id") == id)
-					return node;
-			}
-			return null;
+			return Program.SavedNode(Path.Combine(Program.Folder, file), id);
 		}
 	}
 }
