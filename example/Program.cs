@@ -71,7 +71,7 @@ namespace Example
 
 		/// <summary>
 		/// Fills WizardData as a host does, from the data files; a schedule to edit that is gone
-		/// keeps only its id, for the wizard to find it gone.
+		/// gets only its id and the report id given with it, for the wizard to find it gone.
 		/// </summary>
 		public static WizardData Load(WizardType type, string[] args)
 		{
