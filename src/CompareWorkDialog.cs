@@ -142,6 +142,7 @@ namespace Reporter.CustomReports
 		#region Private variables
 
 		private int progressAdvancingTime = progressAdvTimeConst;
+		private object progressLock = new object();
 		private bool noDialog = false;
 		private Thread progressThread = null;
 		private Thread jobThread = null;
@@ -203,18 +204,23 @@ namespace Reporter.CustomReports
 			{
 				Thread.Sleep(progressAdvancingTime);
 				// The tick delay grows by 10% each tick (100, 110, 121 ms...), so the bar slows
-				// while a job is still running.
-				progressAdvancingTime = (int)(progressAdvancingTime*1.1);
-				// When NoDialog is set, the bar is left untouched while the jobs still run.
+				// while a job is still running. The lock keeps a finished job's speed-up.
+				lock(progressLock)
+				{
+					progressAdvancingTime = (int)(progressAdvancingTime*1.1);
+				}
+				// When NoDialog is set, the bar is left untouched while the jobs still run. The
+				// dialog's own thread moves it.
 				if(noDialog == false)
 				{
-					progressOverall.Value = i;
+					this.Invoke(new MethodInvoker(delegate { progressOverall.Value = i; }));
 				}
 
 				// A new job starts every progressAdvTimeConst/compareCount ticks. With
 				// compareCount 3 that is every 33 ticks, so at i = 0, 33, 66 and 99, and the index
-				// guard stops it after the third job.
-				if((i%(progressAdvTimeConst/compareCount))== 0 || i==0)
+				// guard stops it after the third job. With more than progressAdvTimeConst rows one
+				// starts every tick, so only the first progressAdvTimeConst rows run.
+				if((i%Math.Max(1, progressAdvTimeConst/Math.Max(1, compareCount)))== 0 || i==0)
 				{
 					if(jobThread != null)
 					{
@@ -233,15 +239,20 @@ namespace Reporter.CustomReports
 						progressAdvancingTime = progressAdvTimeConst;
 						jobThread.Start();
 					}
+					else
+					{
+						// No job is left to start, so the bar runs quickly to its end.
+						progressAdvancingTime = progressSpeedUpConst;
+					}
 				}
 			}
 			// Waits for the last job before closing, so the dialog never closes while a comparison
-			// is writing to the database.
+			// is writing to the database. The dialog's own thread closes it.
 			if(jobThread != null)
 			{
 				jobThread.Join();
 			}
-			this.Close();
+			this.Invoke(new MethodInvoker(this.Close));
 		}
 
         /// <summary>
@@ -253,7 +264,10 @@ namespace Reporter.CustomReports
 			PopulateCompareTables(compareArgs[jobIndex,0], compareArgs[jobIndex,1], compareArgs[jobIndex,2]);
 			// Once a job finishes, the delay drops to 1 ms, so the bar runs quickly on to the
 			// point where the next job starts.
-			progressAdvancingTime = progressSpeedUpConst;
+			lock(progressLock)
+			{
+				progressAdvancingTime = progressSpeedUpConst;
+			}
 		}
 
         /// <summary>

@@ -906,6 +906,13 @@ namespace Reporter.CustomReports
 							Thread.Sleep (1);
 							Application.DoEvents ();
 						}
+
+						// The schedule save's progress dialog and control are done with.
+						if (m_LoadReportDialog != null)
+						{
+							m_LoadReportDialog.Dispose ();
+							ctrl.Dispose ();
+						}
 						
 						// Abort means the scheduler lock was never obtained, and Ignore means the
 						// schedule was removed. Both leave the result as SaveSchedule set it.
@@ -1443,12 +1450,13 @@ namespace Reporter.CustomReports
 
 				GFILog.LogEntry (GFILogType.debug, "Attempting to create mutex.");
 
-				// A result other than 1 ends the save without taking the lock. The finally block
-				// still closes the progress dialog.
+				// A result other than 1 ends the save without taking the lock, and reports Abort as
+				// when the lock is never obtained. The finally block still closes the progress dialog.
 				if (m.createMutex (false, @"Global\My.Mutex.Test") != 1)
 				{
 					//ERROR GOING ON HERE OR WE HAVE A LOCK ON IT ALREADY..WAIT
 					GFILog.LogEntry (GFILogType.debug, "Error or locked mutex");
+					this.Invoke (new MethodInvoker (this.closeWizardForced));
 					return;
 				}
 
@@ -1480,10 +1488,9 @@ namespace Reporter.CustomReports
 				{
 					//we aren't able to do anythign..so tell the waiting process and exit
 					GFILog.LogEntry(GFILogType.debug, "Aborting synchronization process, wizard not saved ...");
-					// The result is set here so buttonNext_Click keeps Abort when its wait loop
-					// ends.
-					this.DialogResult = DialogResult.Abort;					
-					this.Close();
+					// The wizard's own thread sets Abort and closes it before this thread ends, so
+					// buttonNext_Click keeps Abort when its wait loop ends.
+					this.Invoke (new MethodInvoker (this.closeWizardForced));
 
 					return;
 				}
@@ -1591,18 +1598,26 @@ namespace Reporter.CustomReports
 		/// </summary>
 		public void SaveSpecialCustom ()
 		{
-			Filter filter = this._Data.UseFilter;						
-			
-			//now for each page, set it up..
-			GFILog.LogEntry (GFILogType.debug, "Saving the special wizard pages ...");
-			foreach (IWizardPage page in this._Pages)
+			try
 			{
-				GFILog.LogEntry (GFILogType.debug, "Saving page {0} ...", page.Page.Name);
-				page.SaveData (filter, this._Data);
-				GFILog.LogEntry (GFILogType.debug, "Done.");
+				Filter filter = this._Data.UseFilter;						
+				
+				//now for each page, set it up..
+				GFILog.LogEntry (GFILogType.debug, "Saving the special wizard pages ...");
+				foreach (IWizardPage page in this._Pages)
+				{
+					GFILog.LogEntry (GFILogType.debug, "Saving page {0} ...", page.Page.Name);
+					page.SaveData (filter, this._Data);
+					GFILog.LogEntry (GFILogType.debug, "Done.");
+				}
+				filter.SaveFilters (this._Data.DataFileName);
+				GFILog.LogEntry (GFILogType.debug, "Done saving.");
 			}
-			filter.SaveFilters (this._Data.DataFileName);
-			GFILog.LogEntry (GFILogType.debug, "Done saving.");
+			catch (Exception ex)
+			{
+				GFILog.LogEntry (GFILogType.error, "An exception occurred. " + ex.Message);
+				this._SaveReportsError = ex.Message;
+			}
 		}
 
 		#endregion
@@ -1634,6 +1649,7 @@ namespace Reporter.CustomReports
 			{
 				Microsoft.Win32.RegistryKey pKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey (Config.RegistryConfig, true);
 				pKey.SetValue ("UpdateScheduled", 1);
+				pKey.Close ();
 				GFILog.LogEntry (GFILogType.debug, "UpdateScheduled=1");
 			}
 			catch 

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Example;
 using Reporter.CustomReports;
 using Xunit;
 
@@ -160,6 +162,20 @@ namespace Tests
 			conditions.Items[0].Selected = true;
 			Assert.Equal(expected, ReportDriver.Condition(wizard, "btnEdit", property, condition, value));
 			Assert.Equal(before, conditions.Items[0].SubItems[0].Text);
+		}
+
+		/// <summary>
+		/// A specify wizard whose data file cannot be written says so: Retry, with the error.
+		/// </summary>
+		[Fact]
+		public void SpecifyThatCannotWriteTheDataFileReportsRetryWithTheError()
+		{
+			CustomReportsWizard wizard = WizardDriver.Open("CustomDateSpecify", "filterPlugIn.SortSaved");
+			Directory.Delete(Program.Folder, true);
+			WizardDriver.Next(wizard);
+
+			Assert.Equal(DialogResult.Retry, wizard.DialogResult);
+			Assert.Contains("reports.xml", wizard.GetError());
 		}
 
 		/// <summary>

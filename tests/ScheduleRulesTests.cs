@@ -48,10 +48,11 @@ namespace Tests
 				scheduler.Start();
 				held.WaitOne();
 			}
-			WizardDriver.Next(wizard);
+			WizardDriver.CheckingThreads(delegate { WizardDriver.Next(wizard); });
 			release.Set();
 
 			Assert.Equal(expected, wizard.DialogResult);
+			Assert.Equal("", wizard.GetError());
 			Assert.Equal(before, File.ReadAllText(file));
 		}
 

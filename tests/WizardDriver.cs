@@ -88,6 +88,23 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// Runs the action with the check .NET makes under a debugger, that a control is touched
+		/// only from its own thread.
+		/// </summary>
+		public static void CheckingThreads(MethodInvoker action)
+		{
+			Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				action();
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = false;
+			}
+		}
+
+		/// <summary>
 		/// The element of the data or schedule file with that id, as the file now stands.
 		/// </summary>
 		public static XmlElement Saved(string file, string id)
