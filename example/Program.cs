@@ -144,9 +144,11 @@ namespace Example
 			using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
 			{
 				connection.Open();
-				SqliteCommand command = connection.CreateCommand();
-				command.CommandText = File.ReadAllText(Path.Combine(Folder, "scans.sql"));
-				command.ExecuteNonQuery();
+				using (SqliteCommand command = connection.CreateCommand())
+				{
+					command.CommandText = File.ReadAllText(Path.Combine(Folder, "scans.sql"));
+					command.ExecuteNonQuery();
+				}
 			}
 		}
 

@@ -664,6 +664,7 @@ namespace Reporter.CustomReports
             {
                 this._FolderOptions = dlg.FolderOptions;
             }
+            dlg.Dispose();
         }
 
         private void btnEmailSettings_Click(object sender, EventArgs e)
@@ -673,6 +674,7 @@ namespace Reporter.CustomReports
             {
                 this._EmailOptions = dlg.EmailOptions;
             }
+            dlg.Dispose();
 
         }
 

@@ -65,6 +65,7 @@ namespace Reporter.CustomReports
 			rbRelative.Text = ResxManager.GetInstance.GetString("DateTimeSelectPage_RadioRelative");
 			lblYear.Text = ResxManager.GetInstance.GetString("DateTimeSelectPage_LblYear");
 			lblFrom.Text = ResxManager.GetInstance.GetString("DateTimeSelectPage_LblFrom");
+			lblTo.Text = ResxManager.GetInstance.GetString("DateTimeSelectPage_LblTo");
 		}
 
 		/// <summary> 

@@ -467,10 +467,9 @@ namespace Reporter.CustomReports
 
 					this.edReportName.Text = filter.GetProperty("name",false);
 					this.edReportDescription.Text = filter.GetProperty("description",false); 
-					// bool.Parse accepts only "True" or "False" (any case). Any other stored value
-					// throws and makes this method return -1. SaveData writes the value with
-					// bool.ToString, which this parse reads back.
-					this.chkShowCoverPage.Checked = bool.Parse(filter.GetProperty("showCoverPage",false)); ;
+					// Convert.ToBoolean reads "True" or "False" (any case), as SaveData writes them
+					// with bool.ToString, and gives false for a missing property.
+					this.chkShowCoverPage.Checked = System.Convert.ToBoolean(filter.GetProperty("showCoverPage",false)); ;
 					
 					// Properties read with the tab flag set come from the selected tab, so the tab
 					// must be selected before reportTitle and labels are read.
@@ -560,8 +559,11 @@ namespace Reporter.CustomReports
 					if (_Data.Type == WizardType.NewScheduleCustomReport) 
 					{
 						parentFilter = _Data.FilterFramework.FindFilter(_Data.ReportId);
-						parentFilter.SelectTab("tabGeneral");
-						this.edReportTitle.Text = parentFilter.GetProperty("reportTitle", true);
+						if (parentFilter != null)
+						{
+							parentFilter.SelectTab("tabGeneral");
+							this.edReportTitle.Text = parentFilter.GetProperty("reportTitle", true);
+						}
 					}
 
 					if (_Data.Type == WizardType.NewScheduleGeneralReport) 

@@ -556,13 +556,13 @@ namespace Reporter.CustomReports
         {
            // The list is cleared first, so a repeat call replaces rows instead of adding to them.
            lvScans.Items.Clear();
+            ADODB.Connection conn = new ADODB.ConnectionClass();
+            ADODB.Recordset recordset = new ADODB.RecordsetClass();
 
             try
             {                
-                ADODB.Connection conn = new ADODB.ConnectionClass();
                 conn.Open(_Data.DatabaseConnectionString, "", "", 0);
               
-                ADODB.Recordset recordset = new ADODB.RecordsetClass();
                 // Sorting by CreatedOn descending gives the initial order. A column click re-sorts
                 // it afterwards.
                 recordset.Open("Select * From Scans ORDER By [CreatedOn] Desc", conn, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockOptimistic, 1);
@@ -666,6 +666,14 @@ namespace Reporter.CustomReports
                 LANDETROLog.LogEntry( LANDETROLogType.ERROR, ex.Message );
                
             }         
+            finally
+            {
+                // Both are closed after every fill, whether it succeeded or failed.
+                if (recordset.State != (int) ADODB.ObjectStateEnum.adStateClosed)
+                    recordset.Close();
+                if (conn.State != (int) ADODB.ObjectStateEnum.adStateClosed)
+                    conn.Close();
+            }
            
         }
 

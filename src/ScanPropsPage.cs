@@ -144,7 +144,9 @@ namespace Reporter.CustomReports
 			this.cmbProfiles.Items.Clear();
 			this.chklbTargets.Items.Clear();
 			string s="";
-			r.MoveFirst();
+			// An empty Scans table has no first record, and leaves the combo empty.
+			if (!r.EOF)
+				r.MoveFirst();
 			while (!r.EOF)
 			{
 				s=r.Fields["Profile"].Value.ToString();
@@ -154,6 +156,7 @@ namespace Reporter.CustomReports
 				r.MoveNext();
 			}
 			r.Close();
+			conn.Close();
 		}
 
 		private void FillTargetsChkBoxList(string selectedProfile)
@@ -183,6 +186,7 @@ namespace Reporter.CustomReports
 				r.MoveNext();
 			}
 			r.Close();
+			conn.Close();
 		}
 
 		#region IWizardPage Members

@@ -688,8 +688,7 @@ namespace Reporter.CustomReports
                     result =MessageBox.Show(this, _Strings.GetString("IDS_ERROR_SCHEDULETIME_INVALID"), _Strings.GetString("IDS_MsgBox_Title"), MessageBoxButtons.YesNo,  MessageBoxIcon.Warning);
                     if (result == DialogResult.No)
                     {
-                        edInterval.SelectAll();
-                        edInterval.Focus();
+                        dtData.Focus();
                         return false;
                     }
                 }
@@ -786,9 +785,10 @@ namespace Reporter.CustomReports
             }
             catch (Exception e)
             {
-                // Failures are only logged. The caller gets no indication that the schedule was
-                // not saved.
+                // Failures are logged and passed on, so the caller saves nothing and reports the
+                // error.
                 LANDETROLog.LogEntry( LANDETROLogType.Error, e.Message );
+                throw;
             }
         }
 

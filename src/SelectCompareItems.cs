@@ -484,6 +484,7 @@ namespace Reporter.CustomReports
 				adoRs.MoveNext();
 			}
 			adoRs.Close();
+			adoDbConn.Close();
 		}
 
 		private void LoadScheduleData()

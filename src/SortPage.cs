@@ -108,7 +108,8 @@ using reporterCRMI;
 					{
 						this.cbSortField.SelectedIndex = defaultFileIndex;
 					}
-					if(this.cbInnerSortField.Enabled)
+					// A filter saved without inner sort fields leaves the inner combo empty.
+					if(this.cbInnerSortField.Enabled && HasInnerSortCondition(filter))
 					{
 					string defaultInnerFields = filter.GetProperty("innerSortFields", true);
 					string defaultInnerDirection = filter.GetProperty("innerSortDirection", true);

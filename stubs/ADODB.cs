@@ -15,6 +15,7 @@ namespace ADODB
 	public enum CommandTypeEnum { adCmdText = 1 }
 	public enum DataTypeEnum { adVarWChar = 202 }
 	public enum ParameterDirectionEnum { adParamInput = 1 }
+	public enum ObjectStateEnum { adStateClosed = 0, adStateOpen = 1 }
 
 	public class Connection
 	{
@@ -27,6 +28,17 @@ namespace ADODB
 			SqliteFunction.RegisterFunction(typeof(CDbl));
 			_Connection = new SqliteConnection("Data Source=" + builder["Data Source"]);
 			_Connection.Open();
+		}
+
+		public void Close()
+		{
+			_Connection.Dispose();
+			_Connection = null;
+		}
+
+		public int State
+		{
+			get { return (int) (_Connection == null ? ObjectStateEnum.adStateClosed : ObjectStateEnum.adStateOpen); }
 		}
 	}
 
@@ -123,6 +135,7 @@ namespace ADODB
 	{
 		private List<Dictionary<string, object>> _Rows = new List<Dictionary<string, object>>();
 		private int _Position;
+		private ObjectStateEnum _State = ObjectStateEnum.adStateClosed;
 
 		public void Open(object source, object activeConnection, CursorTypeEnum cursorType, LockTypeEnum lockType, int options)
 		{
@@ -150,7 +163,15 @@ namespace ADODB
 					_Rows.Add(row);
 				}
 			}
+			// A command left undisposed keeps its connection's database file open.
+			command.Dispose();
 			_Position = 0;
+			_State = ObjectStateEnum.adStateOpen;
+		}
+
+		public int State
+		{
+			get { return (int) _State; }
 		}
 
 		public bool EOF
@@ -173,6 +194,7 @@ namespace ADODB
 		public void Close()
 		{
 			_Rows.Clear();
+			_State = ObjectStateEnum.adStateClosed;
 		}
 
 		public Fields Fields

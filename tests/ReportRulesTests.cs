@@ -56,6 +56,7 @@ namespace Tests
 			}
 
 			Assert.Equal("WelcomePage," + pages + ",FilterConditionsPage,NamePage", string.Join(",", shown));
+			Assert.Equal(0, WizardDriver.OpenHandles("scans.db"));
 		}
 
 		[Theory]
@@ -162,6 +163,23 @@ namespace Tests
 			conditions.Items[0].Selected = true;
 			Assert.Equal(expected, ReportDriver.Condition(wizard, "btnEdit", property, condition, value));
 			Assert.Equal(before, conditions.Items[0].SubItems[0].Text);
+		}
+
+		/// <summary>
+		/// A saved filter that lacks a value the page reads still shows its page with the rest.
+		/// </summary>
+		[Theory]
+		[InlineData("tabGeneral/@innerSortFields", "SortPage", "cbSortField", "IP address")]
+		[InlineData("@showCoverPage", "NamePage", "edReportTitle", "Open ports in November")]
+		public void EditOfAFilterWithoutAValueShowsTheRest(string missing, string page, string control, string text)
+		{
+			WizardDriver.Open("EditReport", "repPlugIn.Sort", "filterPlugIn.SortSaved");
+			WizardDriver.Remove("reports.xml", "//filter[@id='filterPlugIn.SortSaved']/" + missing);
+			CustomReportsWizard wizard = WizardDriver.Reopen("EditReport", "repPlugIn.Sort", "filterPlugIn.SortSaved");
+			for (int i = 0; i < 6 && wizard.Visible && ReportDriver.Page(wizard) != page; i++)
+				WizardDriver.Next(wizard);
+
+			Assert.Equal(text, WizardDriver.Find<Control>(wizard, control).Text);
 		}
 
 		/// <summary>

@@ -22,13 +22,7 @@ namespace Tests
 				WizardDriver.Next(wizard);
 			string file = Path.Combine(Program.Folder, "schedules.xml");
 			if (cause == "schedule removed")
-			{
-				XmlDocument document = new XmlDocument();
-				document.Load(file);
-				XmlNode node = document.SelectSingleNode("//report[@id='sched.Custom']");
-				node.ParentNode.RemoveChild(node);
-				document.Save(file);
-			}
+				WizardDriver.Remove("schedules.xml", "//report[@id='sched.Custom']");
 			string before = File.ReadAllText(file);
 			ManualResetEvent held = new ManualResetEvent(false);
 			ManualResetEvent release = new ManualResetEvent(false);

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Example;
@@ -88,6 +90,19 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// How many of this process's file handles are open on that file of the data folder.
+		/// </summary>
+		public static int OpenHandles(string file)
+		{
+			string path = Path.Combine(Program.Folder, file);
+			byte[] target = new byte[4096];
+			return Directory.GetFiles("/proc/self/fd").Count(fd => path == Encoding.UTF8.GetString(target, 0, Math.Max(0, readlink(fd, target, target.Length))));
+		}
+
+		[DllImport("libc")]
+		static extern int readlink(string path, byte[] buffer, int size);
+
+		/// <summary>
 		/// Runs the action with the check .NET makes under a debugger, that a control is touched
 		/// only from its own thread.
 		/// </summary>
@@ -102,6 +117,23 @@ namespace Tests
 			{
 				Control.CheckForIllegalCrossThreadCalls = false;
 			}
+		}
+
+		/// <summary>
+		/// Removes the element or attribute of the data or schedule file at that path, as another
+		/// program would.
+		/// </summary>
+		public static void Remove(string file, string path)
+		{
+			XmlDocument document = new XmlDocument();
+			document.Load(Path.Combine(Program.Folder, file));
+			XmlNode node = document.SelectSingleNode(path);
+			XmlAttribute attribute = node as XmlAttribute;
+			if (attribute != null)
+				attribute.OwnerElement.RemoveAttributeNode(attribute);
+			else
+				node.ParentNode.RemoveChild(node);
+			document.Save(Path.Combine(Program.Folder, file));
 		}
 
 		/// <summary>
