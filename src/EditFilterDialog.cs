@@ -357,8 +357,11 @@ namespace Reporter.CustomReports
             e.Graphics.DrawImage(imageListConditions.Images[item.ImageIndex], e.Bounds.Left + 2, e.Bounds.Top + 1, imageListConditions.ImageSize.Width, imageListConditions.ImageSize.Height );
             
             // Draw the text
-            e.Graphics.DrawString(item.ToString(),
-                e.Font, new SolidBrush(e.ForeColor), e.Bounds.Left + imageListConditions.ImageSize.Width + 4, e.Bounds.Top+2 );
+            using (SolidBrush brush = new SolidBrush(e.ForeColor))
+            {
+                e.Graphics.DrawString(item.ToString(),
+                    e.Font, brush, e.Bounds.Left + imageListConditions.ImageSize.Width + 4, e.Bounds.Top+2 );
+            }
         }
 
         private void FillConditionsCombo()
@@ -471,7 +474,8 @@ namespace Reporter.CustomReports
 
                     // stdValues is a semicolon-separated list, for example "Yes;No" gives two
                     // entries. The combo then takes the text box's place at the same location.
-                    if(sValues.Trim().Length != 0)
+                    // A query with no stdValues property takes its value in the text box.
+                    if(sValues != null && sValues.Trim().Length != 0)
                     {
                         edValue.Visible = false;
                         cbValue.Visible = true;

@@ -117,9 +117,11 @@ namespace Reporter.CustomReports
 			tbValue.Text = _ConditionItem.Value.ToString();
 			cbValue.Text = _ConditionItem.Value.ToString();
 			
-			if(_ConditionItem.Operator.ToString() != "")
+			// GetConditionItem leaves a null operator when none was selected; it reads as none.
+			string sOperator = _ConditionItem.Operator == null ? "" : _ConditionItem.Operator;
+			if(sOperator != "")
 			{
-				cbLinkOperator.Text = _ConditionItem.Operator.ToString();
+				cbLinkOperator.Text = sOperator;
 			}
 			else
 			{
@@ -128,7 +130,7 @@ namespace Reporter.CustomReports
 
 			// The operator text must exactly match "and" or "or" in the list. Otherwise IndexOf
 			// gives -1 and the selection is cleared.
-			cbLinkOperator.SelectedIndex = cbLinkOperator.Items.IndexOf (_ConditionItem.Operator.ToString());
+			cbLinkOperator.SelectedIndex = cbLinkOperator.Items.IndexOf (sOperator);
 
 			// The summary template comes from whichever condition the FilterQuery cursor is on
 			// after LoadConditions. Its "[Value]" placeholder is replaced by the bracketed value,
@@ -219,7 +221,8 @@ namespace Reporter.CustomReports
 					string strStdValues = _Data.FilterQuery.GetQueryProperty("stdValues");
 					string szLock = _Data.FilterQuery.GetQueryProperty("stdValuesRO");
 
-					if(strStdValues.Trim().Length != 0)
+					// A query with no stdValues property takes its value in the text box.
+					if(strStdValues != null && strStdValues.Trim().Length != 0)
 					{
 						tbValue.Visible = false;
 						cbValue.Visible = true;
@@ -694,7 +697,7 @@ namespace Reporter.CustomReports
 
 					// Chooses the value control by whether the query has stdValues, which is the
 					// same test LoadConditions uses to show cbValue or tbValue.
-					if(strStdValues.Trim().Length == 0)
+					if(strStdValues == null || strStdValues.Trim().Length == 0)
 					{
 						if(tbValue.Text.Trim().Length != 0)
 						{

@@ -239,8 +239,8 @@ namespace Reporter.CustomReports
 		protected void OntvNodeDoubleClicked(object sender, System.EventArgs e)
 		{
 			// Only a leaf node raises the event, so double-clicking a category just toggles it.
-			// This assumes a node is selected when the tree is clicked.
-			if((tvFilters.SelectedNode.Nodes.Count==0) && (tvNodeDoubleClicked !=null))
+			// With no node selected nothing is raised.
+			if((tvFilters.SelectedNode != null) && (tvFilters.SelectedNode.Nodes.Count==0) && (tvNodeDoubleClicked !=null))
 			{ tvNodeDoubleClicked(sender,  e); }
 		}
 		[DllImport("user32.dll", CharSet=CharSet.Auto)]

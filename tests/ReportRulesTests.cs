@@ -166,6 +166,26 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A field whose query gives no standard values takes its value typed, when added and when
+		/// edited.
+		/// </summary>
+		[Fact]
+		public void FieldWithoutStandardValuesTakesItsValueTyped()
+		{
+			WizardDriver.Open("NewReport", "repPlugIn.Plain");
+			WizardDriver.Remove("queries.xml", "//query[@name='Open port']/@stdValues");
+			CustomReportsWizard wizard = WizardDriver.Reopen("NewReport", "repPlugIn.Plain");
+			WizardDriver.Next(wizard);
+			WizardDriver.Next(wizard);
+			ReportDriver.Condition(wizard, "btnAdd", "Open port", 0, "443");
+			ListView conditions = WizardDriver.Find<ListView>(wizard, "lvConditions");
+			conditions.Items[0].Selected = true;
+			ReportDriver.Condition(wizard, "btnEdit", "Open port", 0, "8443");
+
+			Assert.Equal("8443", conditions.Items[0].SubItems[2].Text);
+		}
+
+		/// <summary>
 		/// A saved filter that lacks a value the page reads still shows its page with the rest.
 		/// </summary>
 		[Theory]
