@@ -40,8 +40,10 @@ namespace Tests
 			{
 				scheduler.Start();
 				held.WaitOne();
+				WizardDriver.CheckingThreads(delegate { WizardDriver.Next(wizard); });
 			}
-			WizardDriver.CheckingThreads(delegate { WizardDriver.Next(wizard); });
+			else
+				WizardDriver.Next(wizard);
 			release.Set();
 
 			Assert.Equal(expected, wizard.DialogResult);
