@@ -300,9 +300,8 @@ namespace Reporter.CustomReports
 			paramTypes[5] = typeof(System.Byte);
 			paramTypes[6] = typeof(System.Byte);
 			paramTypes[7] = typeof(System.Byte);
-			Type[] pt = paramTypes;
 			Type objType = typeof(System.Int32);
-			MethodBuilder methodBuilder = moduleBuilder.DefinePInvokeMethod(methodName, dllPath, MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.PinvokeImpl, CallingConventions.Standard, objType, pt, CallingConvention.Winapi, CharSet.Ansi);
+			MethodBuilder methodBuilder = moduleBuilder.DefinePInvokeMethod(methodName, dllPath, MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.PinvokeImpl, CallingConventions.Standard, objType, paramTypes, CallingConvention.Winapi, CharSet.Ansi);
 			GFILog.LogEntry(GFILogType.GFIDebugInfo, "PInvoke constructed");
 			methodBuilder.SetImplementationFlags(MethodImplAttributes.PreserveSig);
 			moduleBuilder.CreateGlobalFunctions();

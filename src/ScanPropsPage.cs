@@ -5,7 +5,6 @@ using reporterCRMI;
 using LandetroLogging;
 using System.Collections;
 using System.Text;
-using System.Globalization;
 namespace Reporter.CustomReports
 {
 	public class ScanPropsPage : System.Windows.Forms.UserControl, IWizardPage
@@ -66,8 +65,6 @@ namespace Reporter.CustomReports
 	
 		private void LoadData()
 		{
-			CultureInfo IC = new CultureInfo("en-US", false);
-
 			Filter flt=new Filter(null,null);
 
 			// Only EditReport reaches here from InitializePage. The other branches pick the filter
@@ -133,7 +130,6 @@ namespace Reporter.CustomReports
 
 		private void FillProfilesCombo()
 		{
-			CultureInfo IC = new CultureInfo("en-US", false);
 			ADODB.ConnectionClass conn = new ADODB.ConnectionClass();
 			 conn.Open (Data.DatabaseConnectionString, "", "", 0);
 			ADODB.Recordset r=new Recordset();
@@ -161,7 +157,6 @@ namespace Reporter.CustomReports
 
 		private void FillTargetsChkBoxList(string selectedProfile)
 		{
-			CultureInfo IC = new CultureInfo("en-US", false);
 			chklbTargets.Items.Clear();
 			ADODB.ConnectionClass conn = new ADODB.ConnectionClass();
 			 conn.Open (Data.DatabaseConnectionString, "", "", 0);

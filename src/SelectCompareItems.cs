@@ -300,7 +300,6 @@ namespace Reporter.CustomReports
 		
 		private void LoadData()
 		{
-			CultureInfo culture = new CultureInfo("en-US",false);
 			// This placeholder is always replaced by one of the branches below.
 			Filter filter = new Filter(null, null);
 

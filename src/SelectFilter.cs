@@ -122,7 +122,6 @@ namespace Reporter.CustomReports
 			string[] sExclusiveFilter=null;
 			int i, index, category;
 			string[,] sCategory;
-			TreeNode NewNode;
 
 			this.tvFilters.BeginUpdate();
 			this.tvFilters.Nodes.Clear();

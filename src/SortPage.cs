@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Globalization;
 using GfiLogging;
 using reporterCRMI;
 
@@ -67,7 +66,6 @@ using reporterCRMI;
 
 			private void LoadData()
 			{
-				CultureInfo ci = new CultureInfo("en-US", false);
 				Filter filter = new Filter(null, null);
 
 				if (_Data.Type == WizardType.NewReport)
@@ -88,10 +86,9 @@ using reporterCRMI;
 					// The stored list is separated by ';', the same separator SaveData writes
 					// back, so "a;b" gives two items.
 					string[] fields = defaultFields.Split(';');
-					ResStrings calltypestrings = Strings;
 					// Selects the "SortFieldsName" module so the lookups below return display
 					// names for the stored field names.
-					calltypestrings.SetModule("SortFieldsName");
+					Strings.SetModule("SortFieldsName");
 					int defaultFileIndex = -1;
 					for (int i=0; i<fields.Length; i++)
 					{				

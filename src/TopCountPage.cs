@@ -4,7 +4,6 @@ namespace Reporter.CustomReports
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using System.Globalization;
 	using reporterCRMI;
 
 
@@ -278,7 +277,6 @@ namespace Reporter.CustomReports
 		/// </summary>
 		private void LoadData()
 		{
-			CultureInfo ci = new CultureInfo("en-US", false);
 			Filter filterFirst = new Filter(null, null);
 			// A new report starts from the default filter, an edited one from its stored filter;
 			// if FindFilter returns null nothing is loaded.
@@ -345,8 +343,6 @@ namespace Reporter.CustomReports
 		/// </summary>
 		private void LoadScheduledData()
 		{
-			CultureInfo ci = new CultureInfo("en-US", false);
-
 			Filter filter = null;
 			// A scheduled job's filter is looked up by the schedule id, not the filter id.
 			filter =  _Data.FilterFramework.FindFilter(_Data.ScheduleId);
