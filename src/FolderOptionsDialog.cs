@@ -97,7 +97,7 @@ namespace Reporter.CustomReports
 			// 
 			// buttonOk
 			// 
-			this.buttonOk.Anchor=(((AnchorStyles)AnchorStyles.Bottom)|((AnchorStyles)AnchorStyles.Right));
+			this.buttonOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			this.buttonOk.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonOk.Location = new System.Drawing.Point(222, 249);
 			this.buttonOk.Name = "buttonOk";
@@ -107,7 +107,7 @@ namespace Reporter.CustomReports
 			// 
 			// buttonCancel
 			// 
-			this.buttonCancel.Anchor=(((AnchorStyles)AnchorStyles.Bottom)|((AnchorStyles)AnchorStyles.Right));
+			this.buttonCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.buttonCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonCancel.Location = new System.Drawing.Point(303, 249);
@@ -117,7 +117,7 @@ namespace Reporter.CustomReports
 			// 
 			// tabControl1
 			// 
-			this.tabControl1.Anchor=((((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Bottom)) | ((AnchorStyles)AnchorStyles.Left)) | ((AnchorStyles)AnchorStyles.Right);
+			this.tabControl1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.tabControl1.Controls.AddRange(new System.Windows.Forms.Control[] {
 																					this.tabPageFolder});
 			this.tabControl1.Location = new System.Drawing.Point(6, 7);
@@ -156,7 +156,7 @@ namespace Reporter.CustomReports
 			// 
 			// lblDesc
 			// 
-			this.lblDesc.Anchor=((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left);
+			this.lblDesc.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			this.lblDesc.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.lblDesc.Location = new System.Drawing.Point(55, 14);
 			this.lblDesc.Name = "lblDesc";
@@ -167,7 +167,7 @@ namespace Reporter.CustomReports
 			// 
 			// label10
 			// 
-			this.label10.Anchor=((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left);
+			this.label10.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			this.label10.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.label10.Location = new System.Drawing.Point(13, 58);
 			this.label10.Name = "label10";
@@ -214,7 +214,7 @@ namespace Reporter.CustomReports
 			// 
 			// label1
 			// 
-			this.label1.Anchor=((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left);
+			this.label1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			this.label1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.label1.Location = new System.Drawing.Point(13, 148);
 			this.label1.Name = "label1";
@@ -233,7 +233,7 @@ namespace Reporter.CustomReports
 			// 
 			// cbReportFormat
 			// 
-			this.cbReportFormat.Anchor=((AnchorStyles)AnchorStyles.Top)|((AnchorStyles)AnchorStyles.Left);
+			this.cbReportFormat.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 			this.cbReportFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cbReportFormat.Items.AddRange(new object[] {
 																"Adobe Acrobat (*.pdf)",

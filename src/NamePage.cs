@@ -469,7 +469,7 @@ namespace Reporter.CustomReports
 					this.edReportDescription.Text = filter.GetProperty("description",false); 
 					// Convert.ToBoolean reads "True" or "False" (any case), as SaveData writes them
 					// with bool.ToString, and gives false for a missing property.
-					this.chkShowCoverPage.Checked = System.Convert.ToBoolean(filter.GetProperty("showCoverPage",false)); ;
+					this.chkShowCoverPage.Checked = System.Convert.ToBoolean(filter.GetProperty("showCoverPage",false));
 					
 					// Properties read with the tab flag set come from the selected tab, so the tab
 					// must be selected before reportTitle and labels are read.
@@ -756,7 +756,7 @@ namespace Reporter.CustomReports
 				// Set Tab Properties
 				Filter defaultFilter = null;
 				_Data.FilterFramework.MoveToTool(_Data.ReportId);
-				defaultFilter = (Filter) Data.FilterFramework.GetDefaultFilter();
+				defaultFilter = Data.FilterFramework.GetDefaultFilter();
 				defaultFilter.SelectTab("tabGeneral");
 
 				string selectedsortfield = "";
