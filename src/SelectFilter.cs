@@ -211,8 +211,8 @@ namespace Reporter.CustomReports
 
 		private void HideHorizontalScrBar(IntPtr hWnd)
 		{
-			// 0x0 is SB_HORZ and 0 hides the bar.
-			ShowScrollBar(hWnd, 0x0, 0);
+			// 0 hides the bar.
+			ShowScrollBar(hWnd, SB_HORZ, 0);
 		}
 
 		private void tvFilters_AfterSelect(object sender, TreeViewEventArgs e)
