@@ -691,7 +691,7 @@ namespace Reporter.CustomReports
 			this.ShowInTaskbar = false;
 			this.StartPosition = ((System.Windows.Forms.FormStartPosition)(resources.GetObject("$this.StartPosition")));
 			this.Text = resources.GetString("$this.Text");
-			this.Load += new System.EventHandler(this.NewRuleWizard_Load);
+			this.Load += new System.EventHandler(this.CustomReportsWizard_Load);
 			this.panelButtom.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -700,7 +700,7 @@ namespace Reporter.CustomReports
 		/// <summary>
 		/// Every load starts at the first step with no pending error.
 		/// </summary>
-		private void NewRuleWizard_Load(object sender, System.EventArgs e)
+		private void CustomReportsWizard_Load(object sender, System.EventArgs e)
 		{
 			_CurrentStep = 1;
 			_SaveReportsError = "";

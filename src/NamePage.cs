@@ -434,7 +434,7 @@ namespace Reporter.CustomReports
 			this.Name = "NamePage";
 			this.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft")));
 			this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
-			this.Load += new System.EventHandler(this.SelectScanPage_Load);
+			this.Load += new System.EventHandler(this.NamePage_Load);
 			this.panelTop.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -817,7 +817,7 @@ namespace Reporter.CustomReports
 
 		#endregion
 
-		private void SelectScanPage_Load(object sender, System.EventArgs e)
+		private void NamePage_Load(object sender, System.EventArgs e)
 		{
 		}
 

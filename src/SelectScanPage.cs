@@ -660,7 +660,7 @@ namespace Reporter.CustomReports
 		{
 			try
 			{
-				// The placeholder is replaced only for EditReport and NewAdHocGeneralReport. This
+				// The placeholder is replaced only for EditReport and NewReport. This
 				// method is only called for EditReport, so the lookup result is what gets read.
 				Filter filter = new Filter(null, null);
 

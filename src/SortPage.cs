@@ -131,7 +131,7 @@ using reporterCRMI;
 					MessageBox.Show("Filter is null !");
 			}
 
-			#region IWizardWelcomePage Membres
+			#region IWizardPage Members
 
 			public int InitializePage()
 			{
@@ -244,7 +244,7 @@ using reporterCRMI;
 			{
 				
 			}
-			#endregion //IWizardWelcomePage Membres
+			#endregion //IWizardPage Members
 
 			#region Component Designer generated code
 			/// <summary>
