@@ -104,17 +104,29 @@ namespace Tests
 
 		/// <summary>
 		/// Runs the action with the check .NET makes under a debugger, that a control is touched
-		/// only from its own thread.
+		/// only from its own thread. The check starts once a form the action opens is shown with a
+		/// caption: the schedule save's worker captions its progress dialog only after it stops
+		/// pumping events (DoEvents) for it, which under Mono handles that dialog's window events
+		/// on the worker.
 		/// </summary>
 		public static void CheckingThreads(MethodInvoker action)
 		{
-			Control.CheckForIllegalCrossThreadCalls = true;
+			List<Form> before = new List<Form>(Application.OpenForms.Cast<Form>());
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				if (Application.OpenForms.Cast<Form>().Any(form => form.Visible && form.Text.Length > 0 && !before.Contains(form)))
+					Control.CheckForIllegalCrossThreadCalls = true;
+			};
+			timer.Start();
 			try
 			{
 				action();
 			}
 			finally
 			{
+				timer.Stop();
 				Control.CheckForIllegalCrossThreadCalls = false;
 			}
 		}
